@@ -357,13 +357,13 @@
 
                       try
                       {
-                          DownloadData(String.Format("https://www.plateforme.example/findFileData.do?fileType=dpa&year={0}&period={1}&statut={2}&champ=ssr&finess={3}", "2022", "12", _traitementFichierSSR.StatutEtablissement, _traitementFichierSSR.Finess), RepTmp);
+                          DownloadData(String.Format("{4}/findFileData.do?fileType=dpa&year={0}&period={1}&statut={2}&champ=ssr&finess={3}", "2022", "12", _traitementFichierSSR.StatutEtablissement, _traitementFichierSSR.Finess, ConfigurationManager.AppSettings["URL_PLATEFORME"]), RepTmp);
                       }
                       catch
                       {
                           try
                           {
-                              DownloadData(String.Format("https://www.plateforme.example/findFileData.do?fileType=dpa&year={0}&period={1}&statut={2}&champ=ssr&finess={3}", "2022", "12", _traitementFichierSSR.StatutEtablissement, FinessGeo), RepTmp);
+                              DownloadData(String.Format("{4}/findFileData.do?fileType=dpa&year={0}&period={1}&statut={2}&champ=ssr&finess={3}", "2022", "12", _traitementFichierSSR.StatutEtablissement, FinessGeo, ConfigurationManager.AppSettings["URL_PLATEFORME"]), RepTmp);
                           }
                           catch (Exception ex)
                           {
