@@ -732,7 +732,7 @@
               int TABCIBLE_RESV_tot = 0;
               try
               {
-                  dataGridView1.DataSource = string.Empty;
+                  dataGridView1.DataSource = null;
 
                   string[] lotasSauvGenrhaTest = Directory.GetFiles(Settings.Default.RepertoireSauvegarde, filter);
 
