@@ -405,8 +405,15 @@
               catch (Exception ex)
               {
                   MessageBox.Show(ex.Message, "Erreur", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                  try
+                  {
                   if (File.Exists(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + System.Configuration.ConfigurationManager.AppSettings["REP_FICHIERS"] + System.Configuration.ConfigurationManager.AppSettings["REP_LOG"] + "\\" + LogManager.TraceFileName))
                       Process.Start(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + System.Configuration.ConfigurationManager.AppSettings["REP_FICHIERS"] + System.Configuration.ConfigurationManager.AppSettings["REP_LOG"] + "\\" + LogManager.TraceFileName);
+                  }
+                  catch (Win32Exception)
+                  {
+                      // Mono n'ouvre pas un document par Process.Start : la trace reste dans le répertoire REP_LOG.
+                  }
               }
               finally
               {
