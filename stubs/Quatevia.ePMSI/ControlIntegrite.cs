@@ -1,7 +1,7 @@
 // Remplace la bibliothèque Quatevia.ePMSI de l'éditeur (non publiée) : signature d'intégrité de l'application.
+using System;
 using System.IO;
 using System.Security.Cryptography;
-using System.Text;
 
 namespace Quatevia.ePMSI
 {
@@ -27,12 +27,7 @@ namespace Quatevia.ePMSI
                     }
                 }
                 md5.TransformFinalBlock(new byte[0], 0, 0);
-                StringBuilder signature = new StringBuilder();
-                foreach (byte octet in md5.Hash)
-                {
-                    signature.Append(octet.ToString("X2"));
-                }
-                return signature.ToString();
+                return BitConverter.ToString(md5.Hash).Replace("-", "");
             }
         }
     }

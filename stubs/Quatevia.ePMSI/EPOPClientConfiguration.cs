@@ -47,7 +47,7 @@ namespace Quatevia.ePMSI
         /// <summary>
         /// Enregistre les réglages.
         /// </summary>
-        public void SaveToFile()
+        internal void SaveToFile()
         {
             Directory.CreateDirectory(Path.GetDirectoryName(Fichier));
             using (StreamWriter ecrivain = new StreamWriter(Fichier))

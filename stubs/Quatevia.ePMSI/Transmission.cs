@@ -10,12 +10,10 @@ namespace Quatevia.ePMSI
     /// </summary>
     public class Basket
     {
-        public string Name { get; private set; }
-        public List<string> Files { get; private set; }
+        internal List<string> Files { get; private set; }
 
         public Basket(string name)
         {
-            Name = name;
             Files = new List<string>();
         }
 
