@@ -21,6 +21,7 @@ namespace Quatevia.LotasBase.Common
         public static void ResetTrace()
         {
             TraceFileName = "trace_" + DateTime.Now.ToString("yyyyMMddHHmmssfff") + ".log";
+            Directory.CreateDirectory(Repertoire);
             File.WriteAllText(CheminTrace(), string.Empty);
         }
 
@@ -36,11 +37,14 @@ namespace Quatevia.LotasBase.Common
             File.AppendAllText(CheminTrace(), DateTime.Now.ToString("dd/MM/yyyy HH:mm:ss") + " " + texte + Environment.NewLine);
         }
 
+        private static string Repertoire
+        {
+            get { return Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + ConfigurationManager.AppSettings["REP_FICHIERS"] + ConfigurationManager.AppSettings["REP_LOG"]; }
+        }
+
         private static string CheminTrace()
         {
-            string repertoire = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + ConfigurationManager.AppSettings["REP_FICHIERS"] + ConfigurationManager.AppSettings["REP_LOG"];
-            Directory.CreateDirectory(repertoire);
-            return Path.Combine(repertoire, TraceFileName);
+            return Path.Combine(Repertoire, TraceFileName);
         }
     }
 }

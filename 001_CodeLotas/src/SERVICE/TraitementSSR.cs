@@ -55,9 +55,10 @@ namespace Quatevia.Lotas.Service
             new QuateviaZipNetLib { ZipFileName = archive, OutputFolder = RepertoireTmp }.Unzip();
 
             Dictionary<string, string[]> fichiers = new Dictionary<string, string[]>();
+            string[] extraits = Directory.GetFiles(RepertoireTmp);
             foreach (string type in new[] { "tra", "sta", "ano", "rha", "sha" })
             {
-                string fichier = Directory.GetFiles(RepertoireTmp).FirstOrDefault(f => f.EndsWith("." + type, StringComparison.OrdinalIgnoreCase));
+                string fichier = extraits.FirstOrDefault(f => f.EndsWith("." + type, StringComparison.OrdinalIgnoreCase));
                 if (fichier == null)
                 {
                     Informer("L'archive " + Path.GetFileName(archive) + " ne contient pas de fichier " + type.ToUpper() + ".");
