@@ -55,6 +55,16 @@ namespace Quatevia.Lotas.Tests
         }
 
         [Fact]
+        public void Rha_Parse_coupe_les_actes_CSARR_sur_33_caracteres_avant_les_actes_CCAM()
+        {
+            Rha rha = Rha.Parse(Ligne(208 + 33 + 19, (156, "00"), (158, "001"), (161, "01"), (208, Csarr), (241, Ccam)));
+
+            Assert.Equal("03", Assert.Single(rha.ListeActesCSARR).ExtensionDocumentaire);
+            Assert.Equal("ABC+123", rha.ListeActesCSARR[0].CodePrincipal);
+            Assert.Equal("DEQP003", Assert.Single(rha.ListeActesCCAM).CodeCCAM);
+        }
+
+        [Fact]
         public void Rha_ParseIndexFinessGeo_lit_les_listes_DAS_CSARR_et_CCAM()
         {
             Rha rha = Rha.ParseIndexFinessGeo("990000058", new List<string> { "0000007" }, Ligne(208 + 2 * 6 + 33 + 19,

@@ -86,13 +86,13 @@ namespace Quatevia.Lotas.Domaine
                 result.ListeActesCSARR = new List<ActeCSARR>();
                 for (int i = 0; i < nbCSARR; i++)
                 {
-                    result.ListeActesCSARR.Add(CreateActeCSARR(o.Substring((positionDernierChampFixe + (nbDAS * 6)) + (i * 32), 32)));
+                    result.ListeActesCSARR.Add(CreateActeCSARR(o.Substring((positionDernierChampFixe + (nbDAS * 6)) + (i * 33), 33)));
                 }
                 int nbCCAM = Convert.ToInt32(string.IsNullOrWhiteSpace(o.Substring(161, 2)) ? "0" : o.Substring(161, 2));
                 result.ListeActesCCAM = new List<ActeCCAM>();
                 for (int i = 0; i < nbCCAM; i++)
                 {
-                    result.ListeActesCCAM.Add(CreateActeCCAM(o.Substring((positionDernierChampFixe + (nbDAS * 6)) + (nbCSARR * 32) + (i * 19), 19)));
+                    result.ListeActesCCAM.Add(CreateActeCCAM(o.Substring((positionDernierChampFixe + (nbDAS * 6)) + (nbCSARR * 33) + (i * 19), 19)));
                 }
                 return result;
             }
@@ -284,13 +284,13 @@ namespace Quatevia.Lotas.Domaine
                 result.ListeActesCSARR = new List<ActeCSARR>();
                 for (int i = 0; i < nbCSARR; i++)
                 {
-                    result.ListeActesCSARR.Add(CreateActeCSARR(o.Substring((positionDernierChampFixe + (nbDAS * 6)) + (i * 32), 32)));
+                    result.ListeActesCSARR.Add(CreateActeCSARR(o.Substring((positionDernierChampFixe + (nbDAS * 6)) + (i * 33), 33)));
                 }
                 int nbCCAM = Convert.ToInt32(string.IsNullOrWhiteSpace(o.Substring(179, 2)) ? "0" : o.Substring(179, 2));
                 result.ListeActesCCAM = new List<ActeCCAM>();
                 for (int i = 0; i < nbCCAM; i++)
                 {
-                    result.ListeActesCCAM.Add(CreateActeCCAM(o.Substring((positionDernierChampFixe + (nbDAS * 6)) + (nbCSARR * 32) + (i * 19), 19)));
+                    result.ListeActesCCAM.Add(CreateActeCCAM(o.Substring((positionDernierChampFixe + (nbDAS * 6)) + (nbCSARR * 33) + (i * 19), 19)));
                 }
                 return result;
             }
