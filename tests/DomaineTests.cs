@@ -59,8 +59,9 @@ namespace Quatevia.Lotas.Tests
         {
             Rha rha = Rha.Parse(Ligne(208 + 33 + 19, (156, "00"), (158, "001"), (161, "01"), (208, Csarr), (241, Ccam)));
 
-            Assert.Equal("03", Assert.Single(rha.ListeActesCSARR).ExtensionDocumentaire);
-            Assert.Equal("ABC+123", rha.ListeActesCSARR[0].CodePrincipal);
+            ActeCSARR csarr = Assert.Single(rha.ListeActesCSARR);
+            Assert.Equal("ABC+123", csarr.CodePrincipal);
+            Assert.Equal("03", csarr.ExtensionDocumentaire);
             Assert.Equal("DEQP003", Assert.Single(rha.ListeActesCCAM).CodeCCAM);
         }
 
