@@ -130,6 +130,7 @@ namespace Quatevia.Lotas.Tests
             Sta sta = Sta.Parse(LigneSta("0000007", "F1A2B3C4D5E6F7A8B9C0D1E2F3A4B5C6D"));
             Assert.Equal(new[] { "990000041", "0000007", "001", "F1A2B", "3C4D5E6F7A8B9C0D1E2F", "3A4B5C6D", "F1A2B3C4D5E6F7A8B9C0D1E2F3A4B5C6D" },
                 new[] { sta.Finess, sta.NumSequencielSejour, sta.NumSequencielRhs, sta.SignatureFG, sta.SignatureRHS, sta.SignatureControle, sta.SignatureSta });
+            Assert.Null(Sta.Parse(LigneSta("0000007", "F1A2B3C4D5E6F7A8B9C0D1E2F3A4B5C6D").Substring(0, 58)));
 
             Tra tra = Tra.Parse(LigneTra("0000007", "S07    ", "ADM2022000107"));
             Assert.Equal(new[] { "0000007", "S07", "ADM2022000107       " }, new[] { tra.NumSequenceSejour, tra.NumSejour, tra.NumAdministration });
@@ -179,17 +180,18 @@ namespace Quatevia.Lotas.Tests
             {
                 colonnes[i] = "c" + i;
             }
-            colonnes[0] = "990000058";
-            colonnes[1] = "990000041";
+            colonnes[0] = "990000041";
+            colonnes[1] = "990000058";
             colonnes[2] = "990000033";
             colonnes[3] = "28012022";
             colonnes[26] = " ";
             StaAVCDATA avc = StaAVCDATA.ParseLigneAvcSSR(string.Join("|", colonnes));
-            Assert.Equal(new[] { "990000058", "990000041", "990000033" }, new[] { avc.FinessIPE, avc.FinessPMSI, avc.FinessGEO });
+            Assert.Equal(new[] { "990000041", "990000058", "990000033" }, new[] { avc.FinessPMSI, avc.FinessIPE, avc.FinessGEO });
             Assert.Equal(new DateTime(2022, 1, 28), avc.DateSortie);
             Assert.Equal(new[] { "c4", "c9", "c10", "c15", "c16", "c21" }, new[] { avc.RHS1_habillag, avc.RHS1_relation, avc.RHS2_habillag, avc.RHS2_relation, avc.RHS3_habillag, avc.RHS3_relation });
             Assert.Equal(new[] { "c22", "c23", "c25" }, new[] { avc.RHS1_sign, avc.RHS2_sign, avc.RHS3_sign });
             Assert.Equal(new List<string> { "c22", "c23", "c24", "c25" }, avc.List_RHS);
+            Assert.Null(StaAVCDATA.ParseLigneAvcSSR(string.Join("|", colonnes, 0, 23)));
         }
 
         [Fact]

@@ -41,7 +41,7 @@ namespace Quatevia.Lotas.Domaine
         {
             var list_rhs = new List<string>();
             var lisColonnes = o.Split('|');
-            if (lisColonnes.Length > 2)
+            if (lisColonnes.Length > 23)
             {
                 if (lisColonnes[0]== "finess_pmsi")
                 {
@@ -56,8 +56,8 @@ namespace Quatevia.Lotas.Domaine
                 }
                 var item = new StaAVCDATA
                 {
-                    FinessIPE = lisColonnes[0],
-                    FinessPMSI = lisColonnes[1],
+                    FinessPMSI = lisColonnes[0],
+                    FinessIPE = lisColonnes[1],
                     FinessGEO = lisColonnes[2],
                     DateSortie = new DateTime(Convert.ToInt32(lisColonnes[3].Substring(4, 4)), Convert.ToInt32(lisColonnes[3].Substring(2, 2)), Convert.ToInt32(lisColonnes[3].Substring(0, 2))),
                     

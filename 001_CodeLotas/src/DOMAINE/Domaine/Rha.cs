@@ -171,7 +171,7 @@ namespace Quatevia.Lotas.Domaine
 
         public static Rha ParseIndexFinessGeo(string sFinessGeo, List<string> lisIndex, string o)
         {
-            if (o.Length >= 172)
+            if (o.Length >= positionDernierChampFixe)
             {
                 if (o.Substring(111, 9) != sFinessGeo)
                 {
@@ -244,7 +244,7 @@ namespace Quatevia.Lotas.Domaine
         /// <returns></returns>
         public static Rha Parse(string sFinessGeo, string o)
         {
-            if (o.Length >= 172)
+            if (o.Length >= positionDernierChampFixe)
             {
                 Rha result = new Rha();
                 if (o.Substring(108, 9) != sFinessGeo)
