@@ -132,11 +132,15 @@
                       if (new_version_split == null)
                       {
                           new_version_split = vl.VersionApplication.Split('[');
+                          new_version_unique = vl.VersionCalc;
+                          new_idLOT = vl.ID_Lot;
                       }
                       Version new_version_except_lotas = new Version(Regex.Replace(new_version_split[0], @"[^0-9.]", ""));
                       if (version_except_lotas > new_version_except_lotas)
                       {
                           new_version_split = vl.VersionApplication.Split('[');
+                          new_version_unique = vl.VersionCalc;
+                          new_idLOT = vl.ID_Lot;
                       }
                   }
 
@@ -737,6 +741,7 @@
               int TABCIBS_tot = 0;
               int TABCIBLE_PRIN_tot = 0;
               int TABCIBLE_RESV_tot = 0;
+              bool tirageChoisi = false;
               try
               {
                   dataGridView1.DataSource = null;
@@ -757,6 +762,7 @@
                               {
                                   if (DateTt.CompareTo(Convert.ToDateTime(cbxdate.SelectedItem.ToString().Split("-".ToCharArray())[1].Trim())) == 0)
                                   {
+                                      tirageChoisi = true;
                                       QuateviaZipNetLib objQuateviaZipLIB = new QuateviaZipNetLib();
                                       objQuateviaZipLIB.ZipFileName = sauv;
                                       if (Directory.Exists(Settings.Default.RepertoireTravail + ConfigurationManager.AppSettings["REP_FICHIERS"]))
@@ -815,9 +821,13 @@
                               }
                           }
                       }
-                      catch
+                      catch (Exception ex)
                       {
-
+                          if (tirageChoisi)
+                          {
+                              MessageBox.Show("Erreur dans l'affichage du tirage au sort sélectionné" + Environment.NewLine + ex.Message, "Information", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                              return;
+                          }
                       }
                   }
               }
@@ -930,6 +940,8 @@
 
           private void cbxFinessGeo_SelectedIndexChanged(object sender, EventArgs e)
           {
+              if (cbxFinessGeo.SelectedIndex == -1)
+                  return;
               FinessGeo = cbxFinessGeo.SelectedItem.ToString().Substring(0, 9);
               Maj_LOF_Correspond(System.Configuration.ConfigurationManager.AppSettings["ANNEE"], FinessGeo + "*dpa_ssr.zip");
               AfficherCorrespondance(System.Configuration.ConfigurationManager.AppSettings["ANNEE"], FinessGeo + "*dpa_ssr.zip");

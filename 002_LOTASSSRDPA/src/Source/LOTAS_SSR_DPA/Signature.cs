@@ -48,9 +48,9 @@ namespace Quatevia.Lotas
                 return ChaineIntegrite;
             }
 
-            catch (Exception ex)
+            catch
             {
-                throw new Exception(ex.Message, ex.InnerException);            
+                throw;
             }
 
             finally
