@@ -128,7 +128,7 @@
                       if (!vl.VersionApplication.ToUpper().Contains("LOTAS SSR DPA"))
                           continue;
 
-                      Version version_except_lotas = new Version(Regex.Replace(vl.VersionApplication, @"[^0-9.]", ""));
+                      Version version_except_lotas = new Version(Regex.Replace(vl.VersionApplication.Split('[')[0], @"[^0-9.]", ""));
                       if (new_version_split == null)
                       {
                           new_version_split = vl.VersionApplication.Split('[');
