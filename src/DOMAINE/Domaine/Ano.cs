@@ -21,15 +21,15 @@ namespace Quatevia.Lotas.Domaine
         {
             if (o.Length == 1090)
             {
-                var a = UtilsLoTas.Parse2DateTimeOrDefault(o.Substring(76, 8), UtilsLoTas.DATE_DEB_DEFAUT);
-                var b = UtilsLoTas.Parse2DateTimeOrDefault(o.Substring(81 + 3, 8), UtilsLoTas.DATE_FIN_DEFAUT);
+                var date_entree = UtilsLoTas.Parse2DateTimeOrDefault(o.Substring(76, 8), UtilsLoTas.DATE_DEB_DEFAUT);
+                var date_sortie = UtilsLoTas.Parse2DateTimeOrDefault(o.Substring(81 + 3, 8), UtilsLoTas.DATE_FIN_DEFAUT);
                 return new Ano
                 {
                     NumSequencielSejour = o.Substring(69, 7),
-                    DateEntreeSejour = a,
+                    DateEntreeSejour = date_entree,
                     DateEntreeSejourAnnee = UtilsLoTas.SafeConvert<int>(o.Substring(63, 4), 2999),
-                    DateSortieSejour = b,
-                    DelaiSejour = (a == UtilsLoTas.DATE_DEB_DEFAUT || b == UtilsLoTas.DATE_FIN_DEFAUT || a > b) ? -1 : (b - a).Days + 1,
+                    DateSortieSejour = date_sortie,
+                    DelaiSejour = (date_entree == UtilsLoTas.DATE_DEB_DEFAUT || date_sortie == UtilsLoTas.DATE_FIN_DEFAUT || date_entree > date_sortie) ? -1 : (date_sortie - date_entree).Days + 1,
                     CodeRetour = o.Substring(12 + 9, 9)
                 };
             }
@@ -93,14 +93,14 @@ namespace Quatevia.Lotas.Domaine
         {
             if (o.Length == 933)
             {
-                var a = UtilsLoTas.Parse2DateTimeOrDefault(o.Substring(103 + 8, 8), UtilsLoTas.DATE_DEB_DEFAUT);
-                var b = UtilsLoTas.Parse2DateTimeOrDefault(o.Substring(111 + 8, 8), UtilsLoTas.DATE_FIN_DEFAUT);
+                var date_entree = UtilsLoTas.Parse2DateTimeOrDefault(o.Substring(103 + 8, 8), UtilsLoTas.DATE_DEB_DEFAUT);
+                var date_sortie = UtilsLoTas.Parse2DateTimeOrDefault(o.Substring(111 + 8, 8), UtilsLoTas.DATE_FIN_DEFAUT);
                 return new Ano
                 {
                     NumSequencielSejour = o.Substring(93 + 8, 7),
-                    DateEntreeSejour = a,
-                    DateSortieSejour = b,
-                    DelaiSejour = (a == UtilsLoTas.DATE_DEB_DEFAUT || b == UtilsLoTas.DATE_FIN_DEFAUT || a > b) ? -1 : (b - a).Days + 1,
+                    DateEntreeSejour = date_entree,
+                    DateSortieSejour = date_sortie,
+                    DelaiSejour = (date_entree == UtilsLoTas.DATE_DEB_DEFAUT || date_sortie == UtilsLoTas.DATE_FIN_DEFAUT || date_entree > date_sortie) ? -1 : (date_sortie - date_entree).Days + 1,
                     CodeRetour = o.Substring(49 + 4, 9)
                 };
             }

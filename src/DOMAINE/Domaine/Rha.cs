@@ -61,8 +61,8 @@ namespace Quatevia.Lotas.Domaine
                 result.Age = UtilsLoTas.SafeConvert<int>(o.Substring(73, 3), -1);
                 result.Sexe = o.Substring(76, 1) == "1" ? "m" : "f";
                 result.ModeSortie = o.Substring(107, 1);
-                result.SemaineDebut = o.Substring(109, 1) == "1" ? true : false;
-                result.SemaineFin = o.Substring(110, 1) == "1" ? true : false;
+                result.SemaineDebut = o.Substring(109, 1) == "1";
+                result.SemaineFin = o.Substring(110, 1) == "1";
                 result.FinalitePprincipale = o.Substring(132, 6);
                 result.ManifestationMorbide = o.Substring(138, 6);
                 result.AffectionEtiologique = o.Substring(144, 6);
@@ -106,7 +106,7 @@ namespace Quatevia.Lotas.Domaine
         /// <returns></returns>
         public static Rha ParseIndexHashtableFinessGeo(string sFinessGeo, Hashtable lisIndex, string o)
         {
-            if (o.Length >= 208)
+            if (o.Length >= positionDernierChampFixe)
             {
                 if (o.Substring(111, 9) != sFinessGeo)
                 {
@@ -131,8 +131,8 @@ namespace Quatevia.Lotas.Domaine
                 }
                 result.Sexe = o.Substring(82, 1) == "1" ? "m" : "f";
                 result.ModeSortie = o.Substring(122, 1);
-                result.SemaineDebut = o.Substring(130, 1) == "1" ? true : false;
-                result.SemaineFin = o.Substring(131, 1) == "1" ? true : false;
+                result.SemaineDebut = o.Substring(130, 1) == "1";
+                result.SemaineFin = o.Substring(131, 1) == "1";
                 result.FinalitePprincipale = o.Substring(153, 6);
                 result.ManifestationMorbide = o.Substring(159, 6);
                 result.AffectionEtiologique = o.Substring(165, 6);
@@ -199,8 +199,8 @@ namespace Quatevia.Lotas.Domaine
                 result.Age = UtilsLoTas.SafeConvert<int>(o.Substring(76, 3), -1);
                 result.Sexe = o.Substring(82, 1) == "1" ? "m" : "f";
                 result.ModeSortie = o.Substring(122, 1);
-                result.SemaineDebut = o.Substring(130, 1) == "1" ? true : false;
-                result.SemaineFin = o.Substring(131, 1) == "1" ? true : false;
+                result.SemaineDebut = o.Substring(130, 1) == "1";
+                result.SemaineFin = o.Substring(131, 1) == "1";
                 result.FinalitePprincipale = o.Substring(153, 6);
                 result.ManifestationMorbide = o.Substring(159, 6);
                 result.AffectionEtiologique = o.Substring(165, 6);
@@ -259,8 +259,8 @@ namespace Quatevia.Lotas.Domaine
                 result.Age = UtilsLoTas.SafeConvert<int>(o.Substring(73, 3), -1);
                 result.Sexe = o.Substring(79, 1) == "1" ? "m" : "f";
                 result.ModeSortie = o.Substring(119, 1);
-                result.SemaineDebut = o.Substring(127, 1) == "1" ? true : false;
-                result.SemaineFin = o.Substring(128, 1) == "1" ? true : false;
+                result.SemaineDebut = o.Substring(127, 1) == "1";
+                result.SemaineFin = o.Substring(128, 1) == "1";
                 result.FinalitePprincipale = o.Substring(150, 6);
                 result.ManifestationMorbide = o.Substring(156, 6);
                 result.AffectionEtiologique = o.Substring(162, 6);
@@ -383,7 +383,7 @@ namespace Quatevia.Lotas.Domaine
                 }
             }
 
-            return nbjournee++;
+            return nbjournee;
         }
     }
 }

@@ -1,4 +1,3 @@
-using System;
 using System.Collections;
 using System.Collections.Generic;
 using QUATEVIA.UtilsLoTas;
@@ -40,11 +39,11 @@ namespace Quatevia.Lotas.Domaine
                     NumSequencielSejour = o.Substring(15, 7),
                     TypeSuite = o.Substring(22, 1),
                     DureeSejour = UtilsLoTas.ConvertInteger(o.Substring(23, 4), 0),
-                    TypeHospitalisation = ((o.Substring(35, 1)) ?? String.Empty),
-                    ModeEntree = ((o.Substring(31, 1)) ?? String.Empty),
-                    Provenance = ((o.Substring(32, 1)) ?? String.Empty),
-                    ModeSortie = ((o.Substring(33, 1)) ?? String.Empty),
-                    Destination = ((o.Substring(34, 1)) ?? String.Empty),
+                    TypeHospitalisation = o.Substring(35, 1),
+                    ModeEntree = o.Substring(31, 1),
+                    Provenance = o.Substring(32, 1),
+                    ModeSortie = o.Substring(33, 1),
+                    Destination = o.Substring(34, 1),
                 };
             }
             return null;
@@ -63,11 +62,11 @@ namespace Quatevia.Lotas.Domaine
                     NumSequencielSejour = o.Substring(15, 7),
                     TypeSuite = o.Substring(22, 1),
                     DureeSejour = UtilsLoTas.ConvertInteger(o.Substring(23, 4), 0),
-                    TypeHospitalisation = ((o.Substring(35, 1)) ?? String.Empty),
-                    ModeEntree = ((o.Substring(31, 1)) ?? String.Empty),
-                    Provenance = ((o.Substring(32, 1)) ?? String.Empty),
-                    ModeSortie = ((o.Substring(33, 1)) ?? String.Empty),
-                    Destination = ((o.Substring(34, 1)) ?? String.Empty),
+                    TypeHospitalisation = o.Substring(35, 1),
+                    ModeEntree = o.Substring(31, 1),
+                    Provenance = o.Substring(32, 1),
+                    ModeSortie = o.Substring(33, 1),
+                    Destination = o.Substring(34, 1),
                 };
             }
             return null;
@@ -82,11 +81,11 @@ namespace Quatevia.Lotas.Domaine
                     NumSequencielSejour = o.Substring(15, 7),
                     TypeSuite = o.Substring(22, 1),
                     DureeSejour = UtilsLoTas.ConvertInteger(o.Substring(23, 4), 0),
-                    TypeHospitalisation = ((o.Substring(35, 1)) ?? String.Empty),
-                    ModeEntree = ((o.Substring(31, 1)) ?? String.Empty),
-                    Provenance = ((o.Substring(32, 1)) ?? String.Empty),
-                    ModeSortie = ((o.Substring(33, 1)) ?? String.Empty),
-                    Destination = ((o.Substring(34, 1)) ?? String.Empty),
+                    TypeHospitalisation = o.Substring(35, 1),
+                    ModeEntree = o.Substring(31, 1),
+                    Provenance = o.Substring(32, 1),
+                    ModeSortie = o.Substring(33, 1),
+                    Destination = o.Substring(34, 1),
                 };
             }
             return null;

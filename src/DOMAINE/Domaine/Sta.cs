@@ -16,7 +16,7 @@ namespace Quatevia.Lotas.Domaine
         {
             if (o.Length >= 59)
             {
-                return new Sta { Finess = o.Substring(0, 9), NumSequencielSejour = o.Substring(15, 7), NumSequencielRhs = o.Substring(22, 3).Trim(), SignatureFG = o.Substring(26, 5), SignatureRHS = o.Substring(31, 20), SignatureControle = o.Substring(51, 8), SignatureSta = o.Substring(26, (o.Length - 26)) };
+                return new Sta { Finess = o.Substring(0, 9), NumSequencielSejour = o.Substring(15, 7), NumSequencielRhs = o.Substring(22, 3).Trim(), SignatureFG = o.Substring(26, 5), SignatureRHS = o.Substring(31, 20), SignatureControle = o.Substring(51, 8), SignatureSta = o.Substring(26) };
             }
             return null;
         }

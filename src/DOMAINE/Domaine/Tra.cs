@@ -15,7 +15,7 @@ namespace Quatevia.Lotas.Domaine
         {
             if (o.Length == 53)
             {
-                return new Tra { NumSequenceSejour = o.Substring(0, 7), NumSejour = o.Substring(7, 7).Trim(), NumSequenceRhs = UtilsLoTas.SafeConvert<int>((o.Substring(14, 3)), -1), NumAdministration = o.Substring(17, 20) };
+                return new Tra { NumSequenceSejour = o.Substring(0, 7), NumSejour = o.Substring(7, 7).Trim(), NumSequenceRhs = UtilsLoTas.SafeConvert<int>(o.Substring(14, 3), -1), NumAdministration = o.Substring(17, 20) };
             }
             return null;
         }
