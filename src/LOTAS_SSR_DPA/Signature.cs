@@ -15,8 +15,7 @@ namespace Quatevia.Lotas
             StreamReader monStreamReader = null;
             string ChaineIntegrite = "";         
             monStreamReader = new StreamReader(Application.StartupPath + "\\lotas.sig", System.Text.Encoding.Default);
-            String Ligne;
-            Ligne = string.Empty;
+            string Ligne = string.Empty;
 
             try
             {

@@ -103,8 +103,7 @@
               try
               {
                   Version l_version = Assembly.GetEntryAssembly().GetName().Version;
-                  GetVersions Gv = new GetVersions("ipaqh", EnumParamEpmsi.StatutEtab.NonDefini, EnumParamEpmsi.ChampPMSI.Lotas, 2022, 12);
-                  List<VersionLogiciel> Versions = Gv.ListeVersionsLogiciel;
+                  List<VersionLogiciel> Versions = new GetVersions("ipaqh", EnumParamEpmsi.StatutEtab.NonDefini, EnumParamEpmsi.ChampPMSI.Lotas, 2022, 12).ListeVersionsLogiciel;
                   MessageControleVersionDispo Message = new MessageControleVersionDispo();
                   Message.AfficheEncore = AfficheMessageVersion;
                   Message.BackColor = this.BackColor;
@@ -115,7 +114,7 @@
                       Message.MessageAffiche = "La période n'est actuellement pas ouverte.";
                       Message.ShowDialog();
                       AfficheMessageVersion = Message.AfficheEncore;
-                      return Message.DialogResult == System.Windows.Forms.DialogResult.OK ? true : false;
+                      return Message.DialogResult == System.Windows.Forms.DialogResult.OK;
                   }
 
                   string new_idLOT = string.Empty;
@@ -150,7 +149,7 @@
                       Message.MessageAffiche = "La période n'est actuellement pas ouverte.";
                       Message.ShowDialog();
                       AfficheMessageVersion = Message.AfficheEncore;
-                      return Message.DialogResult == System.Windows.Forms.DialogResult.OK ? true : false;
+                      return Message.DialogResult == System.Windows.Forms.DialogResult.OK;
                   }
                   if (new_version_split.Count() > 1)
                   {
@@ -190,7 +189,7 @@
                               Message.LienTelechargement = "http://www.editeur.example/plateformes-de-transmission-et-logiciels/logiciels-espace-de-telechargement#L";
                           Message.ShowDialog();
                           AfficheMessageVersion = Message.AfficheEncore;
-                          return Message.DialogResult == System.Windows.Forms.DialogResult.OK ? true : false;
+                          return Message.DialogResult == System.Windows.Forms.DialogResult.OK;
                       }
                       else
                       {
@@ -322,19 +321,18 @@
                       }
                       LogManager.trace("5-Statut de l'établissement: " + _traitementFichierSSR.StatutEtablissement);
 
-                      string Uma;
-                      Uma = string.Empty;
+                      string Uma = string.Empty;
 
                       int anneeEnCours = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["ANNEE"]);
                       int moisEnCours = Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["PERIODE"]);
 
-                      string noFinessEta = Enumerable.First(new Quatevia.ControlFiness.CtrlFinessSrv(Application.StartupPath + "\\" + System.Configuration.ConfigurationManager.AppSettings["RefFiness"])
+                      string noFinessJur = Enumerable.First(new Quatevia.ControlFiness.CtrlFinessSrv(Application.StartupPath + "\\" + System.Configuration.ConfigurationManager.AppSettings["RefFiness"])
                                                             .RechListFinessParCol(Quatevia.ControlFiness.NomColonne.Finesspmsi, txtFINESS.Text)
                                                             .Where(el => el.Ssr == "O")
                                                             .Select(f => f.NoFinessJur));
                       string noFinessPropose;
 
-                      if ((noFinessEta == "750712184") || (noFinessEta == "130786049"))
+                      if ((noFinessJur == "750712184") || (noFinessJur == "130786049"))
                       {
                           noFinessPropose = FinessGeo;
                       }
@@ -344,7 +342,7 @@
                       }
 
 
-                      if (_traitementFichierSSR.TraitementFichierToLotas(noFinessPropose, Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["ANNEE"]), Convert.ToInt32(System.Configuration.ConfigurationManager.AppSettings["PERIODE"]), Uma, ""))
+                      if (_traitementFichierSSR.TraitementFichierToLotas(noFinessPropose, anneeEnCours, moisEnCours, Uma, ""))
                       {
                           _traitementFichierSSR.Finess = txtFINESS.Text;
                       }
@@ -484,19 +482,19 @@
 
           private void Maj_LOF_Correspond(string YearOfData, string filter)
           {
-              string[] lotasSauvGenrhaTest = Directory.GetFiles(Settings.Default.RepertoireSauvegarde, filter);
+              string[] sauvegardes = Directory.GetFiles(Settings.Default.RepertoireSauvegarde, filter);
               this.cbxdate.Items.Clear();
               this.cbxdate.Sorted = false;
               List<InfoAffichageLof> list = new List<InfoAffichageLof>();
-              foreach (string sauv in lotasSauvGenrhaTest)
+              foreach (string sauv in sauvegardes)
               {
                   try
                   {
-                      string[] first = sauv.Replace(Settings.Default.RepertoireSauvegarde, "").Split(new char[] { '.' });
-                      if (first[1] == YearOfData)
+                      string[] partiesNom = sauv.Replace(Settings.Default.RepertoireSauvegarde, "").Split(new char[] { '.' });
+                      if (partiesNom[1] == YearOfData)
                       {
-                          string finess = first[0].ToString().Replace("\\", "");
-                          string date = first[3].Substring(0, 14);
+                          string finess = partiesNom[0].Replace("\\", "");
+                          string date = partiesNom[3].Substring(0, 14);
                           DateTime DateTt = new DateTime(Convert.ToInt32(date.Substring(4, 4)), Convert.ToInt32(date.Substring(2, 2)), Convert.ToInt32(date.Substring(0, 2)), Convert.ToInt32(date.Substring(8, 2)), Convert.ToInt32(date.Substring(10, 2)), Convert.ToInt32(date.Substring(12, 2)));
                           list.Add(new InfoAffichageLof(finess, DateTt));
                       }
@@ -627,11 +625,9 @@
           /// </summary>
           public string RenvoiTitreFenetre()
           {
-              Assembly a = this.GetType().Assembly;
               string titrePrincipal = System.Windows.Forms.Application.ProductName.Trim();
-              string titrePrincipale = a.GetName().Version.ToString();
-              string titreFenetre = titrePrincipal + " " + titrePrincipale;
-              return titreFenetre;
+              string version = this.GetType().Assembly.GetName().Version.ToString();
+              return titrePrincipal + " " + version;
           }
 
           /// <summary>
@@ -685,7 +681,7 @@
                   }
 
                   // get data stream
-                  stream = ((HttpWebResponse)request.GetResponse()).GetResponseStream();
+                  stream = request.GetResponse().GetResponseStream();
 
                   if (File.Exists(RepTmp + "DPA.txt"))
                       File.Delete(RepTmp + @"DPA.txt");
@@ -746,21 +742,21 @@
               {
                   dataGridView1.DataSource = null;
 
-                  string[] lotasSauvGenrhaTest = Directory.GetFiles(Settings.Default.RepertoireSauvegarde, filter);
+                  string[] sauvegardes = Directory.GetFiles(Settings.Default.RepertoireSauvegarde, filter);
 
-                  foreach (string sauv in lotasSauvGenrhaTest)
+                  foreach (string sauv in sauvegardes)
                   {
                       try
                       {
-                          string[] first = sauv.Replace(Settings.Default.RepertoireSauvegarde, "").Split(new char[] { '.' });
+                          string[] partiesNom = sauv.Replace(Settings.Default.RepertoireSauvegarde, "").Split(new char[] { '.' });
 
-                          if (first[1] == YearOfData)
+                          if (partiesNom[1] == YearOfData)
                           {
-                              string date = first[3].Substring(0, 14);
+                              string date = partiesNom[3].Substring(0, 14);
                               DateTime DateTt = new DateTime(Convert.ToInt32(date.Substring(4, 4)), Convert.ToInt32(date.Substring(2, 2)), Convert.ToInt32(date.Substring(0, 2)), Convert.ToInt32(date.Substring(8, 2)), Convert.ToInt32(date.Substring(10, 2)), Convert.ToInt32(date.Substring(12, 2)));
                               if (cbxdate.SelectedIndex > -1)
                               {
-                                  if (DateTt.CompareTo(Convert.ToDateTime(cbxdate.SelectedItem.ToString().Split("-".ToCharArray())[1].Trim())) == 0)
+                                  if (DateTt.CompareTo(Convert.ToDateTime(cbxdate.SelectedItem.ToString().Split('-')[1].Trim())) == 0)
                                   {
                                       tirageChoisi = true;
                                       QuateviaZipNetLib objQuateviaZipLIB = new QuateviaZipNetLib();
@@ -786,19 +782,19 @@
                                               var listeresultat = from item in File.ReadAllLines(itemSauv, System.Text.Encoding.Default).Skip(1)
                                                                   select new
                                                                   {
-                                                                      FINESS = item.Split("\t".ToCharArray()[0])[0],
-                                                                      DATEENT = item.Split("\t".ToCharArray()[0])[1],
-                                                                      DATESORT = item.Split("\t".ToCharArray()[0])[2],
-                                                                      IPPANO = item.Split("\t".ToCharArray()[0])[3],
-                                                                      NUMADM = item.Split("\t".ToCharArray()[0])[4],
-                                                                      NUMFINE = item.Split("\t".ToCharArray()[0])[5],
-                                                                      NUMTAS = item.Split("\t".ToCharArray()[0])[6],
-                                                                      VALIDGHM = item.Split("\t".ToCharArray()[0])[7],
-                                                                      RESPGHM = item.Split("\t".ToCharArray()[0])[8],
-                                                                      RESPOK = item.Split("\t".ToCharArray()[0])[9],
-                                                                      PARITAIRE = item.Split("\t".ToCharArray()[0])[10],
-                                                                      TYPECH = item.Split("\t".ToCharArray()[0])[11],
-                                                                      TYPETAS = item.Split("\t".ToCharArray()[0])[12],
+                                                                      FINESS = item.Split('\t')[0],
+                                                                      DATEENT = item.Split('\t')[1],
+                                                                      DATESORT = item.Split('\t')[2],
+                                                                      IPPANO = item.Split('\t')[3],
+                                                                      NUMADM = item.Split('\t')[4],
+                                                                      NUMFINE = item.Split('\t')[5],
+                                                                      NUMTAS = item.Split('\t')[6],
+                                                                      VALIDGHM = item.Split('\t')[7],
+                                                                      RESPGHM = item.Split('\t')[8],
+                                                                      RESPOK = item.Split('\t')[9],
+                                                                      PARITAIRE = item.Split('\t')[10],
+                                                                      TYPECH = item.Split('\t')[11],
+                                                                      TYPETAS = item.Split('\t')[12],
                                                                   };
                                               dataGridView1.DataSource = listeresultat.OrderBy(c => Convert.ToInt32(c.NUMTAS)).ToList();
 
@@ -850,24 +846,24 @@
           {
               try
               {
-                  string DateArchiveOK = string.Empty;
+                  string archiveChoisie = string.Empty;
                   string[] zipReemetre = Directory.GetFiles(Settings.Default.RepertoireTravail + ConfigurationManager.AppSettings["REP_EXPORT"], "*.dpa_ssr.ipaqh.zip");
 
                   foreach (string arch in zipReemetre)
                   {
                       try
                       {
-                          string[] Tzip = arch.Replace(Settings.Default.RepertoireTravail + ConfigurationManager.AppSettings["REP_EXPORT"], "").Split(new char[] { '.' });
-                          string date = Tzip[3].Substring(0, 14);
+                          string[] partiesNom = arch.Replace(Settings.Default.RepertoireTravail + ConfigurationManager.AppSettings["REP_EXPORT"], "").Split(new char[] { '.' });
+                          string date = partiesNom[3].Substring(0, 14);
 
-                          if (Tzip[1] == YearOfData)
+                          if (partiesNom[1] == YearOfData)
                           {
                               DateTime DateArcOK = new DateTime(Convert.ToInt32(date.Substring(4, 4)), Convert.ToInt32(date.Substring(2, 2)), Convert.ToInt32(date.Substring(0, 2)), Convert.ToInt32(date.Substring(8, 2)), Convert.ToInt32(date.Substring(10, 2)), Convert.ToInt32(date.Substring(12, 2)));
                               if (cbxdate.SelectedIndex > -1)
                               {
-                                  if (DateArcOK.CompareTo(Convert.ToDateTime(cbxdate.SelectedItem.ToString().Split("-".ToCharArray())[1].Trim())) == 0)
+                                  if (DateArcOK.CompareTo(Convert.ToDateTime(cbxdate.SelectedItem.ToString().Split('-')[1].Trim())) == 0)
                                   {
-                                      DateArchiveOK = arch;
+                                      archiveChoisie = arch;
                                       break;
                                   }
                               }
@@ -879,12 +875,12 @@
                       }
                   }
 
-                  if (!string.IsNullOrEmpty(DateArchiveOK))
+                  if (!string.IsNullOrEmpty(archiveChoisie))
                   {
                       EPOPClientConfiguration objePops = new EPOPClientConfiguration();
                       objePops.LoadFromFile();
                       Basket objBasket = new Basket("");
-                      objBasket.AddFile(DateArchiveOK);
+                      objBasket.AddFile(archiveChoisie);
                       ClientTransmitter.TransmitBasket(objBasket, objePops);
                   }
               }
