@@ -128,14 +128,7 @@
                           continue;
 
                       Version version_except_lotas = new Version(Regex.Replace(vl.VersionApplication.Split('[')[0], @"[^0-9.]", ""));
-                      if (new_version_split == null)
-                      {
-                          new_version_split = vl.VersionApplication.Split('[');
-                          new_version_unique = vl.VersionCalc;
-                          new_idLOT = vl.ID_Lot;
-                      }
-                      Version new_version_except_lotas = new Version(Regex.Replace(new_version_split[0], @"[^0-9.]", ""));
-                      if (version_except_lotas > new_version_except_lotas)
+                      if (new_version_split == null || version_except_lotas > new Version(Regex.Replace(new_version_split[0], @"[^0-9.]", "")))
                       {
                           new_version_split = vl.VersionApplication.Split('[');
                           new_version_unique = vl.VersionCalc;
